@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class EnemyAnimation : RelatedEnemyController
+{
+    public Animator animator;
+    public void PlayHitAnimation()
+    {
+        animator.SetTrigger("Hit");
+    }
+
+    public void SetFranticallyAnimation(bool isActive)
+    {
+        animator.SetBool("Frantically", isActive);
+    }
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class HitDamage : HitAction
+{
+    public float damage = 1;
+}

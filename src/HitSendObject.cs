@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class HitSendObject : HitAction
+{
+    public GameObject send;
+}

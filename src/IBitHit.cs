@@ -1,0 +1,4 @@
+public interface IBitHit
+{
+    public void BeHit(HitObject hitObject);
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class PlayerAnimation : RelatedPlayerController
+{
+    public Animator animator;
+
+    public void PlayAttackAnimation()
+    {
+        animator.SetTrigger("Attack");
+    }
+
+}

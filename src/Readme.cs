@@ -1,0 +1,20 @@
+using UnityEngine;
+
+/// <summary>
+/// Contains a sequence of sections to display.
+/// </summary>
+public class Readme : ScriptableObject
+{
+    public Texture2D icon;
+    public string title;
+
+    public Section[] sections;
+
+    public bool loadedLayout;
+
+    [System.Serializable]
+    public class Section
+    {
+        public string heading, text, linkText, url;
+    }
+}

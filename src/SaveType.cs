@@ -1,0 +1,15 @@
+public enum SaveBoolType
+{
+    FullScreen
+}
+
+public enum SaveIntType
+{
+    ResoultionIndex
+}
+
+public enum SaveFloatType
+{
+    SFX,
+    BGM
+}

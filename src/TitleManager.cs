@@ -1,0 +1,18 @@
+using UnityEngine;
+
+public class TitleManager : MonoBehaviour
+{
+    public void Setting()
+    {
+        Singleton<SettingManager>.Instance.ViewSetting();
+    }
+    public void StartGame()
+    {
+
+    }
+
+    public void QuitGame()
+    {
+        Application.Quit();
+    }
+}
