@@ -8,7 +8,7 @@ public class TitleManager : MonoBehaviour
     }
     public void StartGame()
     {
-
+        Singleton<TimelineController>.Instance.ChangeScene();
     }
 
     public void QuitGame()

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class SettingManager : Singleton<SettingManager>
+{
+    public GameObject settingPanel;
+
+    public void ViewSetting()
+    {
+        settingPanel.SetActive(true);
+    }
+}
