@@ -73,5 +73,6 @@ public class EnemyManager : MonoBehaviour
         currentEnemyCreateDatea = enemyCreateDatas[UnityEngine.Random.Range(0, enemyCreateDatas.Count)];
         var enemyController = Instantiate(boss, currentEnemyCreateDatea.GetRandomVector().position, Quaternion.identity);
         enemyController.SetTarget(target.gameObject);
+        OnCreateed?.Invoke(enemyController);
     }
 }

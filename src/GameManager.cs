@@ -101,6 +101,7 @@ public class GameManager : Singleton<GameManager>
     {
         currentEnemyCount = 1;
         removeEnemyCount = 0;
+        totalEnemyCount = 1;
         Singleton<GameHUDManager>.Instance.UpdateRemainHUD(currentEnemyCount, 1);
         Singleton<GameHUDManager>.Instance.UpdateStageHUD(currentStage);
         enemyManager.BossEnemyGenerate();
@@ -143,7 +144,7 @@ public class GameManager : Singleton<GameManager>
 
         var item = items[Random.Range(0, items.Length)];
         var pos = itemCreatePositions[Random.Range(0, itemCreatePositions.Length)].position;
-        Destroy(Instantiate(item, pos, Quaternion.identity), itemDestroyTime);
+        Destroy(Instantiate(item, pos, Quaternion.identity).gameObject, itemDestroyTime);
 
     }
 }
