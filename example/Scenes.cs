@@ -52,7 +52,7 @@ public static class Scenes
 
         var enemyManager = new GameObject("EnemyManager").AddComponent<EnemyManager>();
         enemyManager.target = pc;
-        enemyManager.boss = Enemy("Boss", 10);
+        enemyManager.boss = Enemy("Boss", 5);
         var createData = new EnemyManager.EnemyCreateData();
         Host.Set(createData, "createdEnemies", new[] { Enemy("Enemy", 3) });
         Host.Set(createData, "randomCreatePosition", new[] { Make("SpawnLeft", 0, -8, 0.5f).transform, Make("SpawnRight", 0, 8, 0.5f).transform });
