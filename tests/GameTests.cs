@@ -57,6 +57,32 @@ public class GameTests
         return enemy;
     }
 
+    // The Game scene with a first stage of two enemies, both removed.
+    static void ClearFirstStage(int bossStage)
+    {
+        Load("Game");
+        var gameManager = Find<GameManager>();
+        gameManager.bossStage = bossStage;
+        gameManager.totalEnemyCount = 1;
+        gameManager.stageEnemyCreateTimes = new[] { 0.1f };
+        Run(20);
+        Host.Printed.Clear();
+        foreach (var enemy in All<EnemyController>())
+            enemy.Death();
+        Run(1);
+    }
+
+    // The Game scene with one item made.
+    static Visit LoadGameWithItem()
+    {
+        Load("Game");
+        var gameManager = Find<GameManager>();
+        gameManager.itemCreateTime = 0.5f;
+        Run(26);
+        gameManager.itemCreateTime = 100;
+        return All<Visit>().Single();
+    }
+
     [Fact]
     public void Start_button_plays_the_changer_then_loads_Game()
     {
@@ -231,15 +257,7 @@ public class GameTests
     [Fact]
     public void Removing_the_stage_total_starts_the_next_stage_with_double_total_and_its_create_time()
     {
-        Load("Game");
-        var gameManager = Find<GameManager>();
-        gameManager.totalEnemyCount = 1;
-        gameManager.stageEnemyCreateTimes = new[] { 0.1f };
-        Run(20);
-        Host.Printed.Clear();
-        foreach (var enemy in All<EnemyController>())
-            enemy.Death();
-        Run(1);
+        ClearFirstStage(5);
         Assert.True(Saw("sound StartLevel") && Saw("text StageText: 2 Stage") && Saw("text RemainText: 0 / 4"));
         Run(45);
         Assert.Empty(All<EnemyController>());
@@ -250,14 +268,7 @@ public class GameTests
     [Fact]
     public void Boss_comes_alone_at_bossStage_and_removing_it_goes_back_to_Title()
     {
-        Load("Game");
-        var gameManager = Find<GameManager>();
-        gameManager.bossStage = 2;
-        gameManager.totalEnemyCount = 1;
-        gameManager.stageEnemyCreateTimes = new[] { 0.1f };
-        Run(20);
-        foreach (var enemy in All<EnemyController>())
-            enemy.Death();
+        ClearFirstStage(2);
         Run(100);
         var boss = All<EnemyController>().Single();
         Assert.Equal("Boss(Clone)", boss.gameObject.name);
@@ -270,12 +281,7 @@ public class GameTests
     [Fact]
     public void Picked_item_changes_the_projectile_for_skillRemoveTime()
     {
-        Load("Game");
-        var gameManager = Find<GameManager>();
-        gameManager.itemCreateTime = 0.5f;
-        Run(26);
-        gameManager.itemCreateTime = 100;
-        var item = All<Visit>().Single();
+        var item = LoadGameWithItem();
         string skill = item is Visit_FireSkillItem ? "FireProjectile(Clone)" : "ThunderProjectile(Clone)";
         Player.transform.position = item.transform.position;
         Run(1, KeyCode.J);
@@ -289,11 +295,7 @@ public class GameTests
     [Fact]
     public void Item_nobody_picks_up_is_gone_after_itemDestroyTime()
     {
-        Load("Game");
-        var gameManager = Find<GameManager>();
-        gameManager.itemCreateTime = 0.5f;
-        Run(26);
-        gameManager.itemCreateTime = 100;
+        LoadGameWithItem();
         Find<EnemyManager>().SetIsCanCreate(false);
         Run(490);
         Assert.Single(All<Visit>());
