@@ -15,11 +15,10 @@ while (!Host.Quit && (line = Console.ReadLine()) != null)
     if (words.Length == 2 && words[0] == "click")
     {
         var title = UnityEngine.Object.FindAnyObjectByType<TitleManager>();
-        var button = typeof(TitleManager).GetMethod(words[1]);
-        if (title == null || button == null)
+        if (title == null || !(words[1] is "StartGame" or "Setting" or "QuitGame"))
             Console.WriteLine($"no {words[1]} button here");
         else
-            button.Invoke(title, null);
+            typeof(TitleManager).GetMethod(words[1]).Invoke(title, null);
     }
     else if (words.Length > 0 && int.TryParse(words[0], out int frames) && words.Skip(1).All(word => Key(word) != null))
     {
