@@ -5,7 +5,7 @@ using UnityEngine.SceneManagement;
 using Xunit;
 using Object = UnityEngine.Object;
 
-// Jobs 1 to 14, on the example's scenes.
+// What the game does, played on the example's scenes.
 public class GameTests
 {
     static void Load(string scene)

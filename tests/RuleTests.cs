@@ -9,7 +9,7 @@ using Xunit;
 // The tests share the engine stand-in's static state, so they run one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// Jobs 15 to 19: the parts that need no scene.
+// The HUD, the settings store, the camera shake, the hit rules and the data assets: the parts that need no scene.
 public class RuleTests
 {
     static TextMeshProUGUI Text(string name) => new GameObject(name).AddComponent<TextMeshProUGUI>();
