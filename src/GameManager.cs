@@ -102,7 +102,7 @@ public class GameManager : Singleton<GameManager>
         currentEnemyCount = 1;
         removeEnemyCount = 0;
         totalEnemyCount = 1;
-        Singleton<GameHUDManager>.Instance.UpdateRemainHUD(currentEnemyCount, 1);
+        Singleton<GameHUDManager>.Instance.UpdateRemainHUD(currentEnemyCount, totalEnemyCount);
         Singleton<GameHUDManager>.Instance.UpdateStageHUD(currentStage);
         enemyManager.BossEnemyGenerate();
     }
