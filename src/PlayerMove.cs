@@ -16,7 +16,7 @@ public class PlayerMove : ObjectMove<PlayerController>
                 Singleton<SoundManager>.Instance.PlaySfx(SoundManager.Sfx.HeroJump);
                 rb2d.linearVelocityY = jumpPower;
             }
-            else if (!(isIdleJump))
+            else if (!isIdleJump)
             {
                 rb2d.linearVelocityY = idleJumpPower;
                 isIdleJump = true;
