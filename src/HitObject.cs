@@ -14,15 +14,15 @@ public class HitObject : MonoBehaviour
     {
         HitAction[] hits = GetComponents<HitAction>();
 
-        foreach (var temp in hits)
+        foreach (var hitAction in hits)
         {
-            Type type = temp.GetType();
+            Type type = hitAction.GetType();
             if (!getHitActions.ContainsKey(type))
             {
                 getHitActions.Add(type, new List<HitAction>());
             }
 
-            getHitActions[type].Add(temp);
+            getHitActions[type].Add(hitAction);
         }
     }
 
