@@ -16,7 +16,7 @@ public class EnemyManager : MonoBehaviour
         {
             return createdEnemies[UnityEngine.Random.Range(0, createdEnemies.Length)];
         }
-        public Transform GetRandomVector()
+        public Transform GetRandomPosition()
         {
             return randomCreatePosition[UnityEngine.Random.Range(0, randomCreatePosition.Length)];
         }
@@ -63,7 +63,7 @@ public class EnemyManager : MonoBehaviour
     private void EnemyGenerate()
     {
         currentEnemyCreateDatea = enemyCreateDatas[UnityEngine.Random.Range(0, enemyCreateDatas.Count)];
-        var enemyController = Instantiate(currentEnemyCreateDatea.GetRandomEnemy(), currentEnemyCreateDatea.GetRandomVector().position, Quaternion.identity);
+        var enemyController = Instantiate(currentEnemyCreateDatea.GetRandomEnemy(), currentEnemyCreateDatea.GetRandomPosition().position, Quaternion.identity);
         enemyController.SetTarget(target.gameObject);
         OnCreateed?.Invoke(enemyController);
     }
@@ -71,7 +71,7 @@ public class EnemyManager : MonoBehaviour
     public void BossEnemyGenerate()
     {
         currentEnemyCreateDatea = enemyCreateDatas[UnityEngine.Random.Range(0, enemyCreateDatas.Count)];
-        var enemyController = Instantiate(boss, currentEnemyCreateDatea.GetRandomVector().position, Quaternion.identity);
+        var enemyController = Instantiate(boss, currentEnemyCreateDatea.GetRandomPosition().position, Quaternion.identity);
         enemyController.SetTarget(target.gameObject);
         OnCreateed?.Invoke(enemyController);
     }
